@@ -282,16 +282,13 @@ void Level1ClickListener(GameObject sender) {
 		
 		
 	}
-	/// <summary>
-	/// This handler does not write "SelectedLevel", so the value from the previous selection stays
-	/// stored.
-	/// </summary>
 	void Level10UpClickListener(GameObject sender) {
 
 		int currentlevel = PlayerPrefs.GetInt("UnlockedLevels");
 		if(currentlevel < 10){
 			return;
 		}
+		PlayerPrefs.SetInt("SelectedLevel", 10);
 		Application.LoadLevel("Level10");
 		
 	}
