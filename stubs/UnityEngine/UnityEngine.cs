@@ -115,7 +115,6 @@ namespace UnityEngine {
 
 	public static class Time {
 		public static float time, deltaTime;
-		public static int frameCount;
 	}
 
 	public static class Debug {
@@ -170,7 +169,6 @@ namespace UnityEngine {
 		public static void Frame (float deltaTime) {
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
-			Time.frameCount++;
 			foreach (MonoBehaviour script in Scripts ().Where (s => !s.started).ToList ()) {
 				script.started = true;
 				Send (script, "Start");
