@@ -73,6 +73,7 @@ public class MainMenuClickListeners : MonoBehaviour {
 		
 	}
 	void PlayUpClickListener(GameObject sender) {
+		DontDestroyOnLoad(gameObject);
 		StartCoroutine(ShowAdWhenReady());
 		Application.LoadLevel("HorseSelection");
 		
@@ -85,10 +86,12 @@ public class MainMenuClickListeners : MonoBehaviour {
 	
 	}
 	/// <summary>
-	/// Polls once per frame until an ad is ready, with no timeout, then shows it.
+	/// Polls once per frame until an ad is ready, with no timeout, then shows it. This object is
+	/// kept across the scene load until then.
 	/// </summary>
 	IEnumerator ShowAdWhenReady() {
 		while (!Advertisement.isReady(null)) yield return null;
 		Advertisement.Show(null, null);
+		Destroy(gameObject);
 	}
 }

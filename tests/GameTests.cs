@@ -92,13 +92,20 @@ public class GameTests {
 		Assert.Equal ("market://details?id=" + Application.bundleIdentifier, Host.openedURL);
 	}
 
-	[Fact]
-	public void PlayShowsAdAndLoadsHorseSelection () {
+	// An ad not ready yet at the release is shown once it is, in the next scene.
+	[Theory]
+	[InlineData (true)]
+	[InlineData (false)]
+	public void PlayShowsAdAndLoadsHorseSelection (bool ready) {
 		GameObject play = Scenes.MainMenu ().Play;
 		Frames (1);
+		Advertisement.isInitialized = ready;
 		Click (play);
-		Assert.Equal (1, Advertisement.shown);
+		Assert.Equal (ready ? 1 : 0, Advertisement.shown);
 		Assert.Equal ("HorseSelection", Application.loadedLevelName);
+		Advertisement.isInitialized = true;
+		Frames (2);
+		Assert.Equal (1, Advertisement.shown);
 	}
 
 	[Theory]

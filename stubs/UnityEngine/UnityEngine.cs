@@ -12,6 +12,9 @@ namespace UnityEngine {
 
 	public class Object {
 		public string name;
+
+		public static void DontDestroyOnLoad (Object target) { Host.kept.Add ((GameObject) target); }
+		public static void Destroy (Object obj) { Host.objects.Remove ((GameObject) obj); }
 	}
 
 	public class GameObject : Object {
@@ -57,7 +60,7 @@ namespace UnityEngine {
 	public class MonoBehaviour : Behaviour {
 		internal bool started;
 
-		public void StartCoroutine (IEnumerator routine) { Host.Step (routine); }
+		public void StartCoroutine (IEnumerator routine) { Host.Step (this, routine); }
 		public void Invoke (string methodName, float time) { StartCoroutine (Later (methodName, time)); }
 
 		IEnumerator Later (string methodName, float time) {
@@ -145,12 +148,12 @@ namespace UnityEngine {
 		public static void OpenURL (string url) { Host.openedURL = url; }
 		public static void LoadLevel (int index) { LoadLevel (Host.levels [index]); }
 
-		// Unloads the scene's objects, then lets the host build the scene asked for.
+		// Unloads the scene's objects but those kept, with their routines, then lets the host build the scene asked for.
 		public static void LoadLevel (string name) {
 			if (!Host.levels.Contains (name)) Host.levels.Add (name);
 			loadedLevelName = name;
-			Host.objects.Clear ();
-			Host.routines.Clear ();
+			Host.objects.RemoveAll (o => !Host.kept.Contains (o));
+			Host.routines.RemoveAll (r => !Host.objects.Contains (r.owner.gameObject));
 			Debug.Log ("Loaded " + name);
 			if (Host.SceneLoaded != null) Host.SceneLoaded (name);
 		}
@@ -164,7 +167,8 @@ namespace UnityEngine {
 		public static string openedURL;
 		internal static List<GameObject> objects = new List<GameObject> ();
 		internal static List<string> levels = new List<string> ();
-		internal static List<KeyValuePair<IEnumerator, float>> routines = new List<KeyValuePair<IEnumerator, float>> ();
+		internal static List<GameObject> kept = new List<GameObject> ();
+		internal static List<(MonoBehaviour owner, IEnumerator routine, float due)> routines = new List<(MonoBehaviour, IEnumerator, float)> ();
 
 		public static void Frame (float deltaTime) {
 			Time.deltaTime = deltaTime;
@@ -174,9 +178,9 @@ namespace UnityEngine {
 				Send (script, "Start");
 			}
 			foreach (MonoBehaviour script in Scripts ()) Send (script, "Update");
-			// A routine waits at least until the frame after the one it yielded in.
-			foreach (var routine in routines.ToList ())
-				if (routine.Value < Time.time && routines.Remove (routine)) Step (routine.Key);
+			// A routine waits at least until the frame after the one it yielded in, and ends with its object.
+			foreach (var r in routines.ToList ())
+				if (r.due < Time.time && routines.Remove (r) && objects.Contains (r.owner.gameObject)) Step (r.owner, r.routine);
 		}
 
 		public static void Press (GameObject target) { Touch (target, "OnMouseDown"); }
@@ -198,10 +202,10 @@ namespace UnityEngine {
 			if (info != null && objects.Contains (script.gameObject)) info.Invoke (script, null);
 		}
 
-		internal static void Step (IEnumerator routine) {
+		internal static void Step (MonoBehaviour owner, IEnumerator routine) {
 			if (!routine.MoveNext ()) return;
 			WaitForSeconds wait = routine.Current as WaitForSeconds;
-			routines.Add (new KeyValuePair<IEnumerator, float> (routine, Time.time + (wait == null ? 0f : wait.seconds)));
+			routines.Add ((owner, routine, Time.time + (wait == null ? 0f : wait.seconds)));
 		}
 	}
 }
