@@ -13,13 +13,14 @@ namespace UnityEngine {
 	public class Object {
 		public string name;
 
-		public static void DontDestroyOnLoad (Object target) { Host.kept.Add ((GameObject) target); }
+		public static void DontDestroyOnLoad (Object target) { ((GameObject) target).kept = true; }
 		public static void Destroy (Object obj) { Host.objects.Remove ((GameObject) obj); }
 	}
 
 	public class GameObject : Object {
 		public string tag;
 		public Transform transform;
+		internal bool kept;
 		bool active = true;
 		List<Component> components = new List<Component> ();
 
@@ -148,12 +149,11 @@ namespace UnityEngine {
 		public static void OpenURL (string url) { Host.openedURL = url; }
 		public static void LoadLevel (int index) { LoadLevel (Host.levels [index]); }
 
-		// Unloads the scene's objects but those kept, with their routines, then lets the host build the scene asked for.
+		// Unloads the scene's objects but those kept, then lets the host build the scene asked for.
 		public static void LoadLevel (string name) {
 			if (!Host.levels.Contains (name)) Host.levels.Add (name);
 			loadedLevelName = name;
-			Host.objects.RemoveAll (o => !Host.kept.Contains (o));
-			Host.routines.RemoveAll (r => !Host.objects.Contains (r.owner.gameObject));
+			Host.objects.RemoveAll (o => !o.kept);
 			Debug.Log ("Loaded " + name);
 			if (Host.SceneLoaded != null) Host.SceneLoaded (name);
 		}
@@ -167,7 +167,6 @@ namespace UnityEngine {
 		public static string openedURL;
 		internal static List<GameObject> objects = new List<GameObject> ();
 		internal static List<string> levels = new List<string> ();
-		internal static List<GameObject> kept = new List<GameObject> ();
 		internal static List<(MonoBehaviour owner, IEnumerator routine, float due)> routines = new List<(MonoBehaviour, IEnumerator, float)> ();
 
 		public static void Frame (float deltaTime) {
