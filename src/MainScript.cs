@@ -73,7 +73,7 @@ public class MainScript : MonoBehaviour {
 		if (NoofCarrots <= StaticVariables.CarrotCount) {
 			int nextlevel = PlayerPrefs.GetInt ("SelectedLevel") + 1;
 			int currentlevel=PlayerPrefs.GetInt ("UnlockedLevels");
-						if (nextlevel<=10 && currentlevel<nextlevel) {
+						if (nextlevel<=StaticVariables.MaxLevels && currentlevel<nextlevel) {
 							PlayerPrefs.SetInt ("UnlockedLevels", nextlevel);
 						}
 
