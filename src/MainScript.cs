@@ -64,8 +64,7 @@ public class MainScript : MonoBehaviour {
 			
 		}
 		// Example: 125.7 seconds gives "02:05".
-		string s = ToHourseMinutesSeconds(targetTime);
-		TimeText.text = s;
+		TimeText.text = ToHourseMinutesSeconds(targetTime);
 		
 		// Win is tested before fail, so reaching the goal when time is up still counts as a win.
 		// The unlock is capped at 10 and only ever raises the count. Winning level 3 with 3
